@@ -100,6 +100,9 @@ namespace SkalaDesign
 			this.linieTykkelse = linieTykkelse;
 			this.LinieFarve = linieFarve;
 
+			this.StartVinkel = startVinkel;
+			this.ÅbningsVinkel = åbningsVinkel;
+
 			this.visTal = visTal;
 			this.roterTal = roterTal;
 			this.talFont = new Font("Arial", 12, FontStyle.Regular, GraphicsUnit.Point);
