@@ -1,6 +1,7 @@
 #region Using directives
 
 using System;
+using System.Drawing;
 using System.Windows.Forms;
 
 #endregion
@@ -27,8 +28,8 @@ namespace SkalaDesign
 		{
 			this.skala = skala;
 			this.Text = "Skala";
-			this.BackColor = System.Drawing.Color.White;
-			this.ClientSize = new System.Drawing.Size(300, 300);
+			this.BackColor = Color.White;
+			this.ClientSize = new Size(300, 300);
 			this.Paint += this.skala.OnPaint;
 			this.Activated += this.SkalaForm_Activated;
 		}

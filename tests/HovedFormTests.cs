@@ -1,7 +1,6 @@
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
-using SkalaDesign;
 using Xunit;
 
 namespace SkalaDesign.Tests
