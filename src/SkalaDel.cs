@@ -349,10 +349,10 @@ namespace SkalaDesign
 			int betydendeLinieSlut = betydendeLinieStart + this.linieLængde;
 			Color betydendeLinieFarve = this.FællesLinie ? this.skala.LinieFarve : this.LinieFarve;
 
-			// This is integer division, done before the result is stored as a float. For 0..95 in
-			// steps of 10 it gives 9, not 9.5, so the last tick lands exactly at the opening
-			// angle.
-			intervalvinkel = (this.maximum - this.minimum) / this.interval;
+			// This is the number of intervals, with the fraction of a last, shorter one: 9.5 for
+			// 0..95 in steps of 10, so the tick at 90 lands short of the opening angle. Decimal
+			// division, like integer division, throws DivideByZeroException for an Interval of 0.
+			intervalvinkel = (float)((decimal)(this.maximum - this.minimum) / this.interval);
 
 			Point origo = this.FællesOrigo ? this.skala.Origo : this.Origo;
 
@@ -408,11 +408,13 @@ namespace SkalaDesign
 			// Each tick rotates by its angle and undoes that rotation at the end of the pass. Tick
 			// angles are therefore absolute from the start angle, not cumulative. Example: 0..100
 			// in steps of 10 with a 270-degree opening puts tick k at 27*k degrees. An Interval of
-			// 0 never gets this far, because the division above throws DivideByZeroException.
-			for (int i = this.minimum; i <= this.maximum; i = i + this.interval)
+			// 0 never gets this far, because the division above throws DivideByZeroException. A
+			// negative Interval counts away from Maximum, so it stops after the first tick.
+			for (int i = this.minimum; i <= this.maximum && i >= this.minimum; i = i + this.interval)
 			{
+				// With Minimum equal to Maximum there are no intervals, only the tick at the start.
 				if (betydendeType == SkalaDelBase.Skalatype.Ligelig)
-					logIntervalVinkel = betydendeÅbningsVinkel / intervalvinkel * lineNo++;
+					logIntervalVinkel = intervalvinkel == 0 ? 0 : betydendeÅbningsVinkel / intervalvinkel * lineNo++;
 				else
 					logIntervalVinkel = i == 0 ? 0 : betydendeÅbningsVinkel * (float)(Math.Log10(i) / Math.Log10((double)(this.Maximum - this.Minimum)));
 
@@ -460,6 +462,10 @@ namespace SkalaDesign
 
 				g.RotateTransform(-logIntervalVinkel);	// Sletter intervalvinklen for denne "streg".
 			}
+
+			pen.Dispose();
+			talBrush.Dispose();
+			talFormat.Dispose();
 		}
 
 		/// <summary>
@@ -470,6 +476,7 @@ namespace SkalaDesign
 			Pen p = new Pen(Color.Black, 0.1f);
 			g.DrawLine(p, -1, 0, 1, 0);
 			g.DrawLine(p, 0, -1, 0, 1);
+			p.Dispose();
 		}
 		#endregion
 	}

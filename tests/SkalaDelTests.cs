@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using Xunit;
 
@@ -169,11 +170,13 @@ namespace SkalaDesign.Tests
 		}
 
 		[Fact]
-		public void Interval0KasterDivideByZeroException()
+		public void Interval0KasterDivideByZeroExceptionOgNegativtIntervalHængerIkke()
 		{
 			SkalaDel del = new SkalaDel();
 			del.Interval = 0;
 			Assert.Throws<DivideByZeroException>(() => Tegn(del));
+			del.Interval = -10;
+			Assert.True(Task.Run(() => Tegn(del)).Wait(10000));
 		}
 	}
 }
