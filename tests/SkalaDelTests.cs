@@ -170,13 +170,14 @@ namespace SkalaDesign.Tests
 		}
 
 		[Fact]
-		public void Interval0KasterDivideByZeroExceptionOgNegativtIntervalHængerIkke()
+		public async Task Interval0KasterDivideByZeroExceptionOgNegativtIntervalHængerIkke()
 		{
 			SkalaDel del = new SkalaDel();
 			del.Interval = 0;
 			Assert.Throws<DivideByZeroException>(() => Tegn(del));
 			del.Interval = -10;
-			Assert.True(Task.Run(() => Tegn(del)).Wait(10000));
+			Task tegning = Task.Run(() => Tegn(del));
+			Assert.Same(tegning, await Task.WhenAny(tegning, Task.Delay(10000)));
 		}
 	}
 }
