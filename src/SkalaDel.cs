@@ -416,7 +416,7 @@ namespace SkalaDesign
 				if (betydendeType == SkalaDelBase.Skalatype.Ligelig)
 					logIntervalVinkel = intervalvinkel == 0 ? 0 : betydendeÅbningsVinkel / intervalvinkel * lineNo++;
 				else
-					logIntervalVinkel = i == 0 ? 0 : betydendeÅbningsVinkel * (float)(Math.Log10(i) / Math.Log10((double)(this.Maximum - this.Minimum)));
+					logIntervalVinkel = i == 0 ? 0 : betydendeÅbningsVinkel * (float)(Math.Log10(i) / Math.Log10(this.Maximum - this.Minimum));
 
 				g.RotateTransform(logIntervalVinkel);	// Interval vinkel
 
@@ -433,7 +433,7 @@ namespace SkalaDesign
 						{
 							// The label is placed at the outer end of the tick. After the
 							// 90-degree turn it runs along the arc and follows the rotation.
-							g.TranslateTransform((float)betydendeLinieSlut, 0);
+							g.TranslateTransform(betydendeLinieSlut, 0);
 							g.RotateTransform(90);
 							g.DrawString(i.ToString(), this.talFont, talBrush, 0, -g.MeasureString(i.ToString(), this.TalFont).Height / 2, talFormat);
 							g.RotateTransform(-90);
@@ -441,7 +441,7 @@ namespace SkalaDesign
 						}
 						else
 						{
-							g.TranslateTransform((float)betydendeLinieSlut, 0);
+							g.TranslateTransform(betydendeLinieSlut, 0);
 							// This moves the centred label half a text height further out, so it
 							// does not overlap the end of the tick.
 							g.TranslateTransform(g.MeasureString(i.ToString(), this.TalFont).Height / 2, 0);
