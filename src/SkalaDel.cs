@@ -333,9 +333,6 @@ namespace SkalaDesign
 		{
 			Graphics g = e.Graphics;
 			float intervalvinkel;
-			// This default is replaced further down by a pen in the effective line colour and
-			// thickness.
-			Pen pen = Pens.Black;
 
 			// The shared flags return false when there is no parent Skala, so this.skala is only
 			// read when it is set.
@@ -376,7 +373,7 @@ namespace SkalaDesign
 			g.RotateTransform(-90);		// Max
 			g.RotateTransform(betydendeStartVinkel);		// Min + start vinkel
 
-			pen = new Pen(betydendeLinieFarve, this.LinieTykkelse);
+			Pen pen = new Pen(betydendeLinieFarve, this.LinieTykkelse);
 
 			// The number colour and font are always this section's own. No shared setting applies
 			// to them.
