@@ -332,7 +332,7 @@ namespace SkalaDesign
 		public void OnPaint(object sender, PaintEventArgs e)
 		{
 			Graphics g = e.Graphics;
-			float intervalvinkel;
+			float antalIntervaller;
 
 			// The shared flags return false when there is no parent Skala, so this.skala is only
 			// read when it is set.
@@ -349,12 +349,12 @@ namespace SkalaDesign
 			// This is the number of intervals, with the fraction of a last, shorter one: 9.5 for
 			// 0..95 in steps of 10, so the tick at 90 lands short of the opening angle. Decimal
 			// division, like integer division, throws DivideByZeroException for an Interval of 0.
-			intervalvinkel = (float)((decimal)(this.maximum - this.minimum) / this.interval);
+			antalIntervaller = (float)((decimal)(this.maximum - this.minimum) / this.interval);
 
 			Point origo = this.FællesOrigo ? this.skala.Origo : this.Origo;
 
 			// Husk intervalvinkel for næste interval i logaritmisk skala:
-			float logIntervalVinkel = 0;
+			float intervalVinkel = 0;
 
 			SkalaDelBase.Skalatype betydendeType = this.FællesType ? this.skala.Type : this.Type;
 
@@ -411,11 +411,11 @@ namespace SkalaDesign
 			{
 				// With Minimum equal to Maximum there are no intervals, only the tick at the start.
 				if (betydendeType == SkalaDelBase.Skalatype.Ligelig)
-					logIntervalVinkel = intervalvinkel == 0 ? 0 : betydendeÅbningsVinkel / intervalvinkel * lineNo++;
+					intervalVinkel = antalIntervaller == 0 ? 0 : betydendeÅbningsVinkel / antalIntervaller * lineNo++;
 				else
-					logIntervalVinkel = i == 0 ? 0 : betydendeÅbningsVinkel * (float)(Math.Log10(i) / Math.Log10(this.Maximum - this.Minimum));
+					intervalVinkel = i == 0 ? 0 : betydendeÅbningsVinkel * (float)(Math.Log10(i) / Math.Log10(this.Maximum - this.Minimum));
 
-				g.RotateTransform(logIntervalVinkel);	// Interval vinkel
+				g.RotateTransform(intervalVinkel);	// Interval vinkel
 
 				if (this.visLinie)
 					g.DrawLine(pen, betydendeLinieStart, 0, betydendeLinieSlut, 0);	// Stregen
@@ -445,19 +445,19 @@ namespace SkalaDesign
 							// The total rotation at this point is -90 + start + tick angle.
 							// Rotating by its negative turns the text back upright, whatever the
 							// tick's direction.
-							g.RotateTransform(-betydendeStartVinkel - logIntervalVinkel + 90);
+							g.RotateTransform(-betydendeStartVinkel - intervalVinkel + 90);
 							g.DrawString(i.ToString(), this.talFont, talBrush, 0, 0, talFormat);
 							// This undoes the transforms in reverse order of how they were
 							// applied, so the next tick starts from the shared start rotation
 							// again.
-							g.RotateTransform(betydendeStartVinkel + logIntervalVinkel - 90);
+							g.RotateTransform(betydendeStartVinkel + intervalVinkel - 90);
 							g.TranslateTransform(-g.MeasureString(i.ToString(), this.TalFont).Height / 2, 0);
 							g.TranslateTransform(-betydendeLinieSlut, 0);
 						}
 					}
 				}
 
-				g.RotateTransform(-logIntervalVinkel);	// Sletter intervalvinklen for denne "streg".
+				g.RotateTransform(-intervalVinkel);	// Sletter intervalvinklen for denne "streg".
 			}
 
 			pen.Dispose();
